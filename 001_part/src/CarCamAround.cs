@@ -4,6 +4,15 @@ using UnityEngine;
 [Serializable]
 public partial class CarCamAround : MonoBehaviour
 {
+    public Transform target;
+    public float distance;
+    public float heightDamping;
+    public float rotationDamping;
+    public float rot;
+    public float wantedRotationAngle;
+    public Vector3 lastPos;
+    public Vector3 currentVelocity;
+
     public CarCamAround() {
         this.distance = 5f;
         this.heightDamping = 2f;

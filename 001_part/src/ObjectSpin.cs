@@ -4,6 +4,10 @@ using UnityEngine;
 [Serializable]
 public partial class ObjectSpin : MonoBehaviour
 {
+    public float DegreesX;
+    public float DegreesY;
+    public float DegreesZ;
+
     public ObjectSpin() {
     }
 

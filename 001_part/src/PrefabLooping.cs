@@ -4,6 +4,12 @@ using UnityEngine;
 [Serializable]
 public partial class PrefabLooping : MonoBehaviour
 {
+    public GameObject FXLoop;
+    public float intervalMin;
+    public float intervalMax;
+    public float positionFactor;
+    public float killtime;
+
     public PrefabLooping() {
     }
 

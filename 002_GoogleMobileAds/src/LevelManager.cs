@@ -185,7 +185,7 @@ public class LevelManager : MonoBehaviour {
 
 	/// <summary>
 	/// Only every third call spawns anything. Coins are spawned and counted in addon; after 8 coins
-	/// the next spawn is ammo, after 12 a sack, and both reset addon to 0.
+	/// the next spawn is ammo, which counts too; at 12 a sack, which resets addon to 0.
 	/// </summary>
 	public void CallAddOn(Vector3 position)
 	{
@@ -216,7 +216,7 @@ public class LevelManager : MonoBehaviour {
 					sacks[index].Activate(position);
 				}
 				addon = 0;
-			}else if(addon>=8)
+			}else if(addon==8)
 			{
 				hasCreated = false;
 				for ( index  = 0; index < ammo.Count; index ++) 
@@ -235,7 +235,7 @@ public class LevelManager : MonoBehaviour {
 					index = ammo.Count - 1;
 					ammo[index].Activate(position);
 				}
-				addon = 0;
+				addon++;
 			}else
 			{
 				hasCreated = false;

@@ -102,6 +102,13 @@ public class Main : MonoBehaviour {
 				}else if ( InputManager.Instance.GetTouchOn(GUIManager_Main.Instance.GUI_Settings_Rate) == true ) 
 				{
 					Debug.Log("Teste!");
+					if(Application.platform == RuntimePlatform.IPhonePlayer)
+					{
+						Application.OpenURL(URL_RATE_IOS);
+					}else
+					{
+						Application.OpenURL(URL_RATE_ANDROID);
+					}
 				}else if ( InputManager.Instance.GetTouchOn(GUIManager_Main.Instance.GUI_Settings_Instruc) == true ) 
 				{
 					mainstate = MainStates.TUTORIAL;

@@ -92,15 +92,15 @@ public class Player : MonoBehaviour {
 				bulletsLeft = bulletsperClip;
 			}
 			Ammo = bulletsLeft;		
-			// The x limit only blocks movement that goes further out, so the player can always
-			// steer back toward the centre.
+			// The x limit only blocks a move that would take the player beyond it, so the player can
+			// always steer back toward the centre.
 			if(linearVector.x > 0 ) {
-				if(transform.position.x > limit ) {
+				if(transform.position.x + linearVector.x > limit ) {
 					linearVector.x = 0;
 				}
 			}
 			if(linearVector.x < 0 ) {
-				if(transform.position.x < -limit) {
+				if(transform.position.x + linearVector.x < -limit) {
 					linearVector.x = 0;
 				}
 			}	
@@ -147,10 +147,9 @@ public class Player : MonoBehaviour {
 	
 	public void ApplyDamage()
 	{
-		// The wreck flies left or right depending on which side it spawned; both sides compare the
-		// player with itself, so the else branch always runs.
+		// The wreck flies out to the side of the road's centre (x = 0) that the player was on.
 		RagDestruction item = ((GameObject)GameObject.Instantiate(RagCar, transform.position+new Vector3(0f,0.3f,0f), transform.rotation)).GetComponent<RagDestruction>();
-		if(Instance.transform.position.x>transform.position.x) {
+		if(transform.position.x<0f) {
 		item.SetVelocity(-15f,5f);
 		}else
 		{item.SetVelocity(15f,-5f);}
@@ -162,7 +161,10 @@ public class Player : MonoBehaviour {
 	public void AddCoin()
 	{
 		Coins = Coins + 25;
-		AudioSource.PlayClipAtPoint(coinPickupSound, Vector3.zero);
+		if(Preferences.Instance.fxEnabled)
+		{
+			AudioSource.PlayClipAtPoint(coinPickupSound, Vector3.zero);
+		}
 	}
 	
 	public void AddSack()
