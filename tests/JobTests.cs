@@ -208,6 +208,7 @@ public class JobTests : Play
 		Do("wait 60");
 		Assert.Equal(1, Count("Social: score 0 reported to YOUR_PAID_LEADERBOARD_ID"));
 	}
+
 	[Fact]
 	public void J11_GameOverShowsAnAdTheLeaderboardAndGoesBackToANewRun()
 	{
