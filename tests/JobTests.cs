@@ -147,6 +147,7 @@ public class JobTests : Play
 		Place(7, 300);
 		Place(1, 6);
 		Do("wait 12");
+		Assert.Equal(7, Pool<PowerUp>("coins").Count(c => c.isActive));
 		Assert.Equal(25, player.Coins);
 		Assert.Equal(35, player.Ammo);
 		Place(3, 300);

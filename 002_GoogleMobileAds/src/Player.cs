@@ -30,10 +30,10 @@ public class Player : MonoBehaviour {
 	public int bulletsperClip = 25;
 	private int shotsFired;
 	/// <summary>
-	/// Field initializers run during construction, so later reads of resetTimer rely on it being
-	/// reassigned in Update.
+	/// Set in Awake, as Unity lets no field initializer read the time; Update restarts the 3-second
+	/// window.
 	/// </summary>
-	private float resetTimer = Time.time+3;
+	private float resetTimer;
 	public int bulletsLeft;
 	
 	public AudioClip coinPickupSound;
@@ -52,6 +52,7 @@ public class Player : MonoBehaviour {
 	
 	void Awake() {
 		instance = this;
+		resetTimer = Time.time+3;
 	}
 	
 	

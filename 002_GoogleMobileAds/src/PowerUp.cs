@@ -16,7 +16,7 @@ public class PowerUp : MonoBehaviour {
 	
 	public bool isActive;
 	
-	void Start()
+	void Awake()
 	{
 		Desactive();
 	}

@@ -55,9 +55,9 @@ public class Road : MonoBehaviour {
 				timer = 0;
 			}
 			mesh.material.mainTextureOffset -= new Vector2(0f, speedRoll*Time.deltaTime);
-			if(mesh.material.mainTextureOffset.y>10)
+			if(mesh.material.mainTextureOffset.y<-10)
 			{
-				mesh.material.mainTextureOffset -= new Vector2(0f, 0f);	
+				mesh.material.mainTextureOffset += new Vector2(0f, 10f);	
 			}
 		
 		}else if (LevelManager.Instance.levelstate == LevelManager.LevelStates.LOAD) 
