@@ -295,7 +295,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J16_PartOnesComponentsMoveTheirObjects()
+	public void J16_SceneComponentsMoveTheirObjects()
 	{
 		StartRun();
 		Transform orbit = GameObject.Find("OrbitCamera").transform, car = player.transform;
