@@ -51,12 +51,12 @@ public class LevelManager : MonoBehaviour {
 	private Player mplayer;
 	
 
-	private List<Enemy> heremy;
+	private List<Enemy> enemies;
 	private List<PowerUp> coins;
 	private List<PowerUp> sacks;
 	private List<PowerUp> ammo;
 	
-	private int heremylast;
+	private int enemieslast;
 	private int coinslast;
 	private int clockslast;
 	private int sackslast;
@@ -92,7 +92,7 @@ public class LevelManager : MonoBehaviour {
 		// Pooled objects are parked at x = 50, away from the lanes, until activated.
 		position = new Vector3(50,0,0);
 		// Basics
-		heremy = new List<Enemy>();
+		enemies = new List<Enemy>();
 		coins = new List<PowerUp>();
 		sacks = new List<PowerUp>();
 		ammo = new List<PowerUp>();
@@ -105,7 +105,7 @@ public class LevelManager : MonoBehaviour {
 		// instantiate Enemys
 		for (int i = 0; i < 19; i++) 
 		{
-			heremy.Add( ((GameObject)GameObject.Instantiate( enemys[randomenemy] , position ,Quaternion.identity)).GetComponent<Enemy>());
+			enemies.Add( ((GameObject)GameObject.Instantiate( enemys[randomenemy] , position ,Quaternion.identity)).GetComponent<Enemy>());
 			randomenemy++;
 			if(randomenemy== enemys.Length){ randomenemy = 0;}
 		}
@@ -291,11 +291,11 @@ public class LevelManager : MonoBehaviour {
 				position = new Vector3(callArray[randomarray].enemy_position[i] , 0 , spawndistance);
                 // The first inactive enemy is reused whatever its prefab, so randomenemy only
                 // picks the prefab when the pool has to grow.
-                for (index = 0; index < heremy.Count; index++)
+                for (index = 0; index < enemies.Count; index++)
                 { 
-                    if (heremy[index].isActive == false)
+                    if (enemies[index].isActive == false)
                     {
-				       heremy[index].Activate(position , speed);
+				       enemies[index].Activate(position , speed);
 				       hasCreated = true; 
                        break;              
                     }                        
@@ -303,9 +303,9 @@ public class LevelManager : MonoBehaviour {
 				
 				if(hasCreated == false) 
 				{
-					heremy.Add( ((GameObject)GameObject.Instantiate( enemys[randomenemy], position , Quaternion.identity)).GetComponent<Enemy>());
-					index = heremy.Count - 1;  
-					heremy[index].Activate(position , speed);
+					enemies.Add( ((GameObject)GameObject.Instantiate( enemys[randomenemy], position , Quaternion.identity)).GetComponent<Enemy>());
+					index = enemies.Count - 1;  
+					enemies[index].Activate(position , speed);
 				   
 				}
 
@@ -366,7 +366,7 @@ public class LevelManager : MonoBehaviour {
 	
 	public void StopAllCars()
 	{
-		foreach (var item in heremy)
+		foreach (var item in enemies)
 		{
 			item.stopCars();
 		}
@@ -374,7 +374,7 @@ public class LevelManager : MonoBehaviour {
 	
 	public void initCars()
 	{
-		foreach (var item in heremy)
+		foreach (var item in enemies)
 		{
 			// Enemies are reset to z = 350, the same distance the road spawns trees at.
 			item.init(350);

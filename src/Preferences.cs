@@ -92,8 +92,8 @@ public class Preferences : MonoBehaviour {
 	public void InsertScore( int insertion ) 
 	{
 		int i =0;
-		bool q = false;
-		while (q==false && i<score.Length )
+		bool inserted = false;
+		while (inserted==false && i<score.Length )
 		{
 			if(score[i]<insertion)
 			{
@@ -102,7 +102,7 @@ public class Preferences : MonoBehaviour {
 					score[e] = score[e-1];
 				}
 				score[i] = insertion ;
-				q=true;
+				inserted=true;
 			}
 			i++;
 		}

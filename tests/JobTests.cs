@@ -79,7 +79,7 @@ public class JobTests : Play
 		Assert.Equal(-6f, player.transform.position.z, 3);
 		Assert.Equal(0, player.Coins);
 		Assert.Equal(25, player.Ammo);
-		Assert.All(Pool<Enemy>("heremy"), e => Assert.Equal(new Vector3(50, 0, 350), e.transform.position));
+		Assert.All(Pool<Enemy>("enemies"), e => Assert.Equal(new Vector3(50, 0, 350), e.transform.position));
 		Assert.Equal(new Vector4(0, 500, 0, 1000), GameObject.Find("Water").GetComponent<MeshRenderer>().material.GetVector("WaveSpeed"));
 		var cacti = LevelManager.Instance.road.o_left;
 		Assert.Equal(14, cacti.Count);
@@ -112,15 +112,15 @@ public class JobTests : Play
 		StartRun();
 		SteerClear();
 		Do("wait 108");
-		Assert.DoesNotContain(Pool<Enemy>("heremy"), e => e.isActive);
+		Assert.DoesNotContain(Pool<Enemy>("enemies"), e => e.isActive);
 		Do("wait 2");
-		var row = Pool<Enemy>("heremy").Where(e => e.isActive).ToList();
+		var row = Pool<Enemy>("enemies").Where(e => e.isActive).ToList();
 		Assert.NotEmpty(row);
 		Assert.All(row, e => Assert.Contains(e.transform.position.x, new[] { -3f, 0f, 3f }));
 		Assert.All(row, e => Assert.InRange(e.transform.position.z, 38, 40));
 		Assert.Equal(0.8f, LevelManager.Instance.spawntimer, 3);
 		Do("wait 50");
-		Assert.True(Pool<Enemy>("heremy").Count(e => e.isActive) > row.Count);
+		Assert.True(Pool<Enemy>("enemies").Count(e => e.isActive) > row.Count);
 		Assert.All(row, e => Assert.True(e.transform.position.z < 20));
 		Do("wait 88");
 		Assert.All(row, e => Assert.False(e.isActive));
@@ -238,7 +238,7 @@ public class JobTests : Play
 		SteerClear();
 		player.AddSack();
 		Do("wait 130");
-		var traffic = Pool<Enemy>("heremy").Where(e => e.isActive).ToDictionary(e => e, e => e.transform.position.z);
+		var traffic = Pool<Enemy>("enemies").Where(e => e.isActive).ToDictionary(e => e, e => e.transform.position.z);
 		Do("tap GUI_MenuReturn", "wait 30");
 		Assert.Equal(Main.MainStates.MENU, screen);
 		Assert.All(traffic, e => Assert.Equal(e.Value, e.Key.transform.position.z, 3));

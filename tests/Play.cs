@@ -46,7 +46,7 @@ public abstract class Play
 	// Sends a pooled enemy at the player from dz ahead.
 	protected static Enemy Ram(float dz, float speed)
 	{
-		Enemy enemy = Pool<Enemy>("heremy").First(e => !e.isActive);
+		Enemy enemy = Pool<Enemy>("enemies").First(e => !e.isActive);
 		enemy.Activate(player.transform.position + new Vector3(0, 0, dz), speed);
 		return enemy;
 	}

@@ -24,7 +24,7 @@ public class RuleTests : Play
 	public void TrafficComesFasterAndMoreOftenAsTheScoreGrows()
 	{
 		StartRun();
-		var enemies = Pool<Enemy>("heremy");
+		var enemies = Pool<Enemy>("enemies");
 		LevelManager.Instance.createCars();
 		Assert.Equal(0.8f, LevelManager.Instance.spawntimer, 3);
 		Assert.All(enemies.Where(e => e.isActive), e => Assert.InRange(Speed(e), 32f, 40f));
