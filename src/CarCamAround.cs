@@ -23,7 +23,7 @@ public partial class CarCamAround : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        if (!(bool)target)
+        if (!target)
         {
             return;
         }
@@ -36,12 +36,10 @@ public partial class CarCamAround : MonoBehaviour
         // circles continuously.
         wantedRotationAngle = -45 - rot * 30;
         float _wantedHeight = 1.25f;
-        float _currentRotationAngle = this.transform.eulerAngles.y;
         float _currentHeight = this.transform.position.y;
-        _currentRotationAngle = wantedRotationAngle;
         // Height eases toward 1.25 at a rate of heightDamping per second.
         _currentHeight = Mathf.Lerp(_currentHeight, _wantedHeight, heightDamping * Time.deltaTime);
-        Quaternion _currentRotation = Quaternion.Euler(0, _currentRotationAngle, 0);
+        Quaternion _currentRotation = Quaternion.Euler(0, wantedRotationAngle, 0);
         Vector3 _pos = target.position;
         // Step back distance units opposite the orbit direction, e.g. 5 units behind at angle -45.
         _pos -= _currentRotation * Vector3.forward * distance;

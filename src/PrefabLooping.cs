@@ -27,13 +27,12 @@ public partial class PrefabLooping : MonoBehaviour
         {
             return;
         }
-        GameObject _go = null;
         Vector3 _tmpPos = this.transform.position;
         // Offset on each axis is within plus or minus positionFactor, a cube around this object.
         _tmpPos.x += UnityEngine.Random.Range(-positionFactor, positionFactor);
         _tmpPos.y += UnityEngine.Random.Range(-positionFactor, positionFactor);
         _tmpPos.z += UnityEngine.Random.Range(-positionFactor, positionFactor);
-        _go = (GameObject)UnityEngine.Object.Instantiate(FXLoop, _tmpPos, this.transform.rotation);
+        GameObject _go = (GameObject)UnityEngine.Object.Instantiate(FXLoop, _tmpPos, this.transform.rotation);
         // Each effect is removed killtime seconds after spawning.
         UnityEngine.Object.Destroy(_go.gameObject, killtime);
     }
